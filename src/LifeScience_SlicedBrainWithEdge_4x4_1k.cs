@@ -1,0 +1,16 @@
+using NUnit.Framework;
+
+namespace Rendario.Stitching.Algorithms.NUnit.RealData
+{
+    /// <summary>
+    /// Runs the 4x4 preset on the sliced brain image.
+    /// </summary>
+    [TestFixture]
+    public class LifeScience_SlicedBrainWithEdge_4x4_1k : BaseAlignmentTestOnCutOutTiles_4x4_1k
+    {
+        protected override string SourceImageFileName
+        {
+            get { return "TstImg_LS_SlicedBrainWithEdge.jpg"; }
+        }
+    }
+}
