@@ -46,16 +46,17 @@ namespace Rendario.Stitching.Algorithms.Alignment
             using (var neighborImage = TileImageProvider.GetImage(neighbor))
             {
                 var shift = DetectShift(tileImage.Resource, tileArea, neighborImage.Resource, neighborArea, out var score);
+                if (shift == null) return;
                 // The tile's origin less the neighbour's: the nominal offset plus the detected shift.
-                var relativePosition = new PointF(neighborArea.X - tileArea.X + shift.X, neighborArea.Y - tileArea.Y + shift.Y);
+                var relativePosition = new PointF(neighborArea.X - tileArea.X + shift.Value.X, neighborArea.Y - tileArea.Y + shift.Value.Y);
                 TileRegistrations.Add(new TileRegistration(neighbor, tile, relativePosition, score));
             }
         }
 
         /// <summary>
-        /// The shift of the neighbour's area against the tile's.
+        /// The shift of the neighbour's area against the tile's, or null when none is found.
         /// </summary>
-        protected virtual Point DetectShift(RawImage tileImage, Rectangle tileArea, RawImage neighborImage, Rectangle neighborArea, out double? score)
+        protected virtual Point? DetectShift(RawImage tileImage, Rectangle tileArea, RawImage neighborImage, Rectangle neighborArea, out double? score)
         {
             using (var first = tileImage.Copy(tileArea))
             using (var second = neighborImage.Copy(neighborArea))

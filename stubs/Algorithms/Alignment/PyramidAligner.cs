@@ -4,6 +4,10 @@ using Rendario.Stitching.Algorithms.ShiftDetection;
 
 namespace Rendario.Stitching.Algorithms.Alignment
 {
+    /// <summary>
+    /// Registers a tile from the whole nominal overlap with its neighbour, through a pyramid
+    /// shift detector.
+    /// </summary>
     public class PyramidAligner : OverlapAligner
     {
         public PyramidAligner() : base(new PyramidShiftDetector())
