@@ -54,11 +54,11 @@ namespace Rendario.Imaging
         /// </summary>
         internal Image<L16> ToL16()
         {
-            var scale = (double)ushort.MaxValue / Descriptor.MaximumValue;
-            var data = new L16[Pixels.Length];
+            var wide = new RIPL().Conversions.Recode(this, 16, Descriptor.Encoding);
+            var data = new L16[wide.Pixels.Length];
             for (int i = 0; i < data.Length; i++)
             {
-                data[i] = new L16((ushort)Math.Round(Pixels[i] * scale));
+                data[i] = new L16(wide.Pixels[i]);
             }
             return SixLabors.ImageSharp.Image.LoadPixelData<L16>(data, Descriptor.Size.Width, Descriptor.Size.Height);
         }
@@ -69,15 +69,14 @@ namespace Rendario.Imaging
         /// </summary>
         internal static RawImage FromL16(Image<L16> image, int bitsPerPixel)
         {
-            var result = new RawImage(new ImageDescriptor(new Size(image.Width, image.Height), bitsPerPixel, Encoding.UnsignedInteger));
-            var data = new L16[result.Pixels.Length];
+            var wide = new RawImage(new ImageDescriptor(new Size(image.Width, image.Height), 16, Encoding.UnsignedInteger));
+            var data = new L16[wide.Pixels.Length];
             image.CopyPixelDataTo(data);
-            var scale = (double)result.Descriptor.MaximumValue / ushort.MaxValue;
             for (int i = 0; i < data.Length; i++)
             {
-                result.Pixels[i] = (ushort)Math.Round(data[i].PackedValue * scale);
+                wide.Pixels[i] = data[i].PackedValue;
             }
-            return result;
+            return new RIPL().Conversions.Recode(wide, bitsPerPixel, Encoding.UnsignedInteger);
         }
     }
 
