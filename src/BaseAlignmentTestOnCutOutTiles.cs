@@ -90,7 +90,7 @@ namespace Rendario.Stitching.Algorithms.NUnit.RealData
             // missing copy fails the test here with the full path.
             if (!File.Exists(path)) throw new FileNotFoundException(path);
 
-            var loadedImage = ImageFileReader.Load(path);
+            using var loadedImage = ImageFileReader.Load(path);
             // Recoding to 8-bit unsigned gives every source format the same pixel type before
             // chopping.
             SourceImage = ConvertTo8BitGrayscale(loadedImage);
